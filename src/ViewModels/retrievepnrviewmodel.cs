@@ -343,7 +343,7 @@ namespace JalvoVik.ViewModels
                     if (farename.Contains("&amp;"))
                     {
                         int index = farename.IndexOf("&amp;");
-                        farename = farename.Substring(0, index) + "and" + farename.Substring(index + 4);
+                        farename = farename.Substring(0, index) + "and" + farename.Substring(index + 5);
                     }
 
                     Helper.SendTerminalCommand("DI.FT-" + farename + ":" + farewAllInInfo.farevalue, true);
