@@ -437,7 +437,7 @@ namespace JalvoVik.ViewModels
                 {
                     string[] tmp = tr.Text.Trim().Split('-');
 
-                    rloc = tmp[1].Trim();
+                    rloc = tmp.Length > 1 ? tmp[1].Trim() : "";
 
                     if (tmp.Length > 2)
                     {
@@ -487,9 +487,9 @@ namespace JalvoVik.ViewModels
         {
             string[] tmp2 = dateStr.Split('-');
             DateTime tmpDate = new DateTime(int.Parse(tmp2[0]), int.Parse(tmp2[1]), int.Parse(tmp2[2]));
-            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("en-US");
+            System.Globalization.CultureInfo culture = new System.Globalization.CultureInfo("en-US");
 
-            return String.Format("{0:ddMMM}", tmpDate);            
+            return String.Format(culture, "{0:ddMMM}", tmpDate);            
         }
 
         private string GetInfBirthDate(string dateStr)
@@ -497,9 +497,9 @@ namespace JalvoVik.ViewModels
 
             string[] tmp2 = dateStr.Split('-');
             DateTime tmpDate = new DateTime(int.Parse(tmp2[0]), int.Parse(tmp2[1]), int.Parse(tmp2[2]));
-            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("en-US");
+            System.Globalization.CultureInfo culture = new System.Globalization.CultureInfo("en-US");
 
-            return String.Format("{0:ddMMMyy}", tmpDate);
+            return String.Format(culture, "{0:ddMMMyy}", tmpDate);
 
         }
 
@@ -508,8 +508,8 @@ namespace JalvoVik.ViewModels
             string retVal = "*P-C";
             string[] tmp2 = dateStr.Split('-');
             DateTime tmpDate = new DateTime(int.Parse(tmp2[0]), int.Parse(tmp2[1]), int.Parse(tmp2[2]));
-            TimeSpan age = DateTime.Today.Subtract(tmpDate);
-            int iyear = age.Days / 365;
+            int iyear = DateTime.Today.Year - tmpDate.Year;
+            if (tmpDate.AddYears(iyear) > DateTime.Today) iyear--;
             return retVal + iyear.ToString("D2");
 
         }
