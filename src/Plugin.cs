@@ -108,7 +108,7 @@ namespace JalvoVik
             dialogWindow.Title = "Domestic Duplicator";
             // Owner is set on Loaded, once the window exists, so it centres on and stays with the
             // current terminal window.
-            dialogWindow.Loaded += (param0, param1) => dialogWindow.Owner = UIHelper.Instance.GetOwnerWindow(UIHelper.Instance.CurrentTEControl.SmartTerminalWindow);
+            dialogWindow.Loaded += (s, e) => dialogWindow.Owner = UIHelper.Instance.GetOwnerWindow(UIHelper.Instance.CurrentTEControl.SmartTerminalWindow);
 
             // Only fills CloseAction if Init did not already supply one, so the view model can
             // close its own window.

@@ -210,7 +210,7 @@ namespace JalvoVik.ViewModels
                 // AirFareAllIn start
                 xreader.ReadToFollowing("ReservationAirFareAllInList");
                 List<AirFareAllInInfo> fareallinlist = new List<AirFareAllInInfo>();
-                AirFareAllInInfo farewAllInInfo;
+                AirFareAllInInfo fareAllInInfo;
 
                 while (!(xreader.EOF || xreader.IsEmptyElement))
                 {
@@ -222,14 +222,14 @@ namespace JalvoVik.ViewModels
                     if (xreader.Name == "ReservationAirFareAllIn")
                         xreader.Read();
 
-                    farewAllInInfo = new AirFareAllInInfo();
-                    farewAllInInfo.startarpt = xreader.ReadElementContentAsString();
-                    farewAllInInfo.endarpt = xreader.ReadElementContentAsString();
-                    farewAllInInfo.farename = xreader.ReadElementContentAsString();
-                    farewAllInInfo.farevalue = xreader.ReadElementContentAsString();
+                    fareAllInInfo = new AirFareAllInInfo();
+                    fareAllInInfo.startarpt = xreader.ReadElementContentAsString();
+                    fareAllInInfo.endarpt = xreader.ReadElementContentAsString();
+                    fareAllInInfo.farename = xreader.ReadElementContentAsString();
+                    fareAllInInfo.farevalue = xreader.ReadElementContentAsString();
 
                     xreader.Read(); // go past the closing tag "ReservationAirFareAllIn"
-                    fareallinlist.Add(farewAllInInfo);
+                    fareallinlist.Add(fareAllInInfo);
                 }
                 // AirFareAllIn end
 
@@ -337,16 +337,16 @@ namespace JalvoVik.ViewModels
 
                 foreach (AirFareAllInInfo fi in fareallinlist)
                 {
-                    farewAllInInfo = (AirFareAllInInfo)fi;
+                    fareAllInInfo = (AirFareAllInInfo)fi;
 
-                    string farename = farewAllInInfo.farename;
+                    string farename = fareAllInInfo.farename;
                     if (farename.Contains("&amp;"))
                     {
                         int index = farename.IndexOf("&amp;");
                         farename = farename.Substring(0, index) + "and" + farename.Substring(index + 5);
                     }
 
-                    Helper.SendTerminalCommand("DI.FT-" + farename + ":" + farewAllInInfo.farevalue, true);
+                    Helper.SendTerminalCommand("DI.FT-" + farename + ":" + fareAllInInfo.farevalue, true);
                 }
 
                 if(!cfg_cust_id.Equals(""))
@@ -481,9 +481,7 @@ namespace JalvoVik.ViewModels
             return new string[] {  createdate, time };
         }
 
-        private string FormatDate
-            
-            (string dateStr)
+        private string FormatDate(string dateStr)
         {
             string[] tmp2 = dateStr.Split('-');
             DateTime tmpDate = new DateTime(int.Parse(tmp2[0]), int.Parse(tmp2[1]), int.Parse(tmp2[2]));
