@@ -105,7 +105,6 @@ namespace JalvoVik.ViewModels
                 xreader.ReadToFollowing("ReservationPaxList");
                 List<PaxInfo> plist = new List<PaxInfo>();
                 PaxInfo pinfo;
-                string paxinfo;
 
                 while (!(xreader.EOF || xreader.IsEmptyElement))
                 {
@@ -129,8 +128,6 @@ namespace JalvoVik.ViewModels
 
                     xreader.Read(); // go past the closing tag "ReservationPax"
 
-                    paxinfo = pinfo.paxnbr + "," + pinfo.title + "," + pinfo.firstname + "," + pinfo.lastname + "," +
-                              pinfo.ptc + "," + pinfo.age + "," + pinfo.dob + "," + pinfo.freqflyer;
                     plist.Add(pinfo);
                 }
                 // PaxInfo end
@@ -146,7 +143,6 @@ namespace JalvoVik.ViewModels
                 xreader.ReadToFollowing("ReservationAirSegmentList");
                 List<SegInfo> slist = new List<SegInfo>();
                 SegInfo sinfo;
-                string seginfo;
 
                 while (!(xreader.EOF || xreader.IsEmptyElement))
                 {
@@ -171,7 +167,6 @@ namespace JalvoVik.ViewModels
 
                     xreader.Read(); // go past the closing tag "ReservationAirSegment"
 
-                    seginfo = sinfo.startarpt + "," + sinfo.endarpt + "," + sinfo.flightnbr;
                     slist.Add(sinfo);
                 }
                 // SegInfo end
@@ -238,7 +233,6 @@ namespace JalvoVik.ViewModels
                 xreader.ReadToFollowing("ReservationAirETicketList");
                 List<TixInfo> tixlist = new List<TixInfo>();
                 TixInfo tixinfo;
-                string stixinfo;
 
                 while (!(xreader.EOF || xreader.IsEmptyElement))
                 {
@@ -258,7 +252,6 @@ namespace JalvoVik.ViewModels
 
                     xreader.Read(); // go past the closing tag "ReservationAirETicket"
 
-                    stixinfo = tixinfo.tixnbr + "," + tixinfo.paxfirstname + "," + tixinfo.paxlastname;
                     tixlist.Add(tixinfo);
                 }
                 // TIxInfo end
@@ -370,7 +363,6 @@ namespace JalvoVik.ViewModels
                 //  ============ Auto Invoice Process =============== //
 
                 HostUserSettings tpSession = UIHelper.Instance.CurrentTEControl.Connection.HostUserSettings;
-                string pcc = tpSession.CurrentPcc;
 
                 SessionAreaInformation area = tpSession.CurrentSession.ActiveArea;
                 string signon = area.SignOnIdentifier;
@@ -715,8 +707,6 @@ namespace JalvoVik.ViewModels
 
         public void Init()
         {
-            StringBuilder sb = new StringBuilder();
-
             using (XmlReader reader = XmlReader.Create(cfg_filename))
             {
                 while (reader.Read())
@@ -730,7 +720,6 @@ namespace JalvoVik.ViewModels
                                 {
                                     this.cfg_server_ip = reader.Value.Trim().ToLower();
                                 }
-                                sb.AppendLine(this.cfg_server_ip);
                                 break;
 
                             case "ServerPort":
@@ -738,7 +727,6 @@ namespace JalvoVik.ViewModels
                                 {
                                     this.cfg_server_port = reader.Value.Trim().ToLower();
                                 }
-                                sb.AppendLine(this.cfg_server_port);
                                 break;
 
                             case "IsAutoInvoice":
@@ -748,7 +736,6 @@ namespace JalvoVik.ViewModels
                                     if (tmp.Equals("true"))
                                         this.cfg_auto_invoice = true;
                                 }
-                                sb.AppendLine(this.cfg_auto_invoice.ToString());
                                 break;
 
                             case "IsDebug":
@@ -758,7 +745,6 @@ namespace JalvoVik.ViewModels
                                     if (tmp.Equals("true"))
                                         this.cfg_debug = true;
                                 }
-                                sb.AppendLine(this.cfg_auto_invoice.ToString());
                                 break;
 
                             case "IttosSrvIP":
@@ -766,7 +752,6 @@ namespace JalvoVik.ViewModels
                                 {
                                     this.cfg_ittos_srv_ip = reader.Value.Trim().ToLower();
                                 }
-                                sb.AppendLine(this.cfg_ittos_srv_ip);
                                 break;
 
                             case "CustomerID":
@@ -774,7 +759,6 @@ namespace JalvoVik.ViewModels
                                 {
                                     this.cfg_cust_id = reader.Value.Trim().ToUpper();
                                 }
-                                sb.AppendLine(this.cfg_cust_id);
                                 break;
                         }
                     }

@@ -11,7 +11,6 @@ namespace Travelport.TravelData
 
     public class HostUserSettings
     {
-        public string CurrentPcc { get; set; } = "PCC1";
         public HostSession CurrentSession { get; } = new HostSession();
     }
 
