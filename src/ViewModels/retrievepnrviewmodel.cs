@@ -260,35 +260,32 @@ namespace JalvoVik.ViewModels
 
                 uint noPax = 0;
                 foreach (PaxInfo pi in plist) {
-                    pinfo = (PaxInfo)pi;
-
-                    if (pinfo.ptc.Equals("ADT"))
+                    if (pi.ptc.Equals("ADT"))
                     {
-                        Helper.SendTerminalCommand("N."+pinfo.lastname+"/"+pinfo.firstname+pinfo.title, true);
+                        Helper.SendTerminalCommand("N."+pi.lastname+"/"+pi.firstname+pi.title, true);
                         noPax++;
                     }
-                    else if (pinfo.ptc.Equals("CHD"))
+                    else if (pi.ptc.Equals("CHD"))
                     {
-                        Helper.SendTerminalCommand("N."+pinfo.lastname+"/"+pinfo.firstname+pinfo.title+GetChdAge(pinfo.dob), true);
+                        Helper.SendTerminalCommand("N."+pi.lastname+"/"+pi.firstname+pi.title+GetChdAge(pi.dob), true);
                         noPax++;
                     }
-                    else if (pinfo.ptc.Equals("INF"))
+                    else if (pi.ptc.Equals("INF"))
                     {
-                        Helper.SendTerminalCommand("N.I/"+pinfo.lastname+"/"+pinfo.firstname+pinfo.title + "*" + GetInfBirthDate(pinfo.dob), true);
+                        Helper.SendTerminalCommand("N.I/"+pi.lastname+"/"+pi.firstname+pi.title + "*" + GetInfBirthDate(pi.dob), true);
                     }
                 }
 
                 StringBuilder sb = new StringBuilder();
                 foreach (SegInfo si in slist)
                 {
-                    sinfo = (SegInfo)si;
                     sb.Append("0");
-                    sb.Append(RemoveSpaces(sinfo.flightnbr));
-                    sb.Append(sinfo.bic);
-                    string[] timestart = FormatDateTime(sinfo.starttime);
-                    string[] timeend = FormatDateTime(sinfo.endtime);
+                    sb.Append(RemoveSpaces(si.flightnbr));
+                    sb.Append(si.bic);
+                    string[] timestart = FormatDateTime(si.starttime);
+                    string[] timeend = FormatDateTime(si.endtime);
                     sb.Append(timestart[0].ToUpper());
-                    sb.Append(sinfo.startarpt.ToString()+sinfo.endarpt.ToString());
+                    sb.Append(si.startarpt+si.endarpt);
                     sb.Append("AK");
                     sb.Append(noPax);
                     sb.Append("/" + timestart[1] + timeend[1]);
@@ -302,16 +299,15 @@ namespace JalvoVik.ViewModels
 
                 foreach (TixInfo ti in tixlist)
                 {
-                    tixinfo = (TixInfo)ti;
                     sb.Clear();
                     sb.Append("DI.FT-TKT ");
-                    sb.Append(tixinfo.tixnbr);
+                    sb.Append(ti.tixnbr);
                     sb.Append(" FOR PAX : ");
-                    sb.Append(tixinfo.paxtitle);
+                    sb.Append(ti.paxtitle);
                     sb.Append(" ");
-                    sb.Append(tixinfo.paxfirstname);
+                    sb.Append(ti.paxfirstname);
                     sb.Append(" ");
-                    sb.Append(tixinfo.paxlastname);
+                    sb.Append(ti.paxlastname);
                     Helper.SendTerminalCommand(sb.ToString(), true);
                 }
 
@@ -321,25 +317,21 @@ namespace JalvoVik.ViewModels
 
                 foreach (AirFareInfo fi in farelist)
                 {
-                    fareInfo = (AirFareInfo)fi;
-
-                    Helper.SendTerminalCommand("DI.FT-BASEPRICE FOR " + fareInfo.paxtype + ":" + fareInfo.baseprice, true);
-                    if (!fareInfo.taxpsc.Equals("0"))
-                        Helper.SendTerminalCommand("DI.FT-TAXPSC FOR " + fareInfo.paxtype + ":" + fareInfo.taxpsc, true);
+                    Helper.SendTerminalCommand("DI.FT-BASEPRICE FOR " + fi.paxtype + ":" + fi.baseprice, true);
+                    if (!fi.taxpsc.Equals("0"))
+                        Helper.SendTerminalCommand("DI.FT-TAXPSC FOR " + fi.paxtype + ":" + fi.taxpsc, true);
                 }
 
                 foreach (AirFareAllInInfo fi in fareallinlist)
                 {
-                    fareAllInInfo = (AirFareAllInInfo)fi;
-
-                    string farename = fareAllInInfo.farename;
+                    string farename = fi.farename;
                     if (farename.Contains("&amp;"))
                     {
                         int index = farename.IndexOf("&amp;");
                         farename = farename.Substring(0, index) + "and" + farename.Substring(index + 5);
                     }
 
-                    Helper.SendTerminalCommand("DI.FT-" + farename + ":" + fareAllInInfo.farevalue, true);
+                    Helper.SendTerminalCommand("DI.FT-" + farename + ":" + fi.farevalue, true);
                 }
 
                 if(!cfg_cust_id.Equals(""))
